@@ -9,6 +9,7 @@ public class GameService_Ios : INTERFACE_GameService {
 
 
 	public GameService_Ios() {
+		InitializeAchievementMatrix();
 	}
 
 	public void Initialize() {

@@ -251,6 +251,7 @@ public class WeaponStoreKit : MonoBehaviour, INTERFACE_SlidingStoreItem
     private void OnNotEnoughtCoins()
     {
         Collector.soundComponent.Play_No_Coins();
+        StartCoroutine(NotEnoughtCoins_Coroutine());
     }
 
     IEnumerator NotEnoughtCoins_Coroutine()
