@@ -364,25 +364,8 @@ namespace UnityEngine
             Input.down.Clear();
             Input.down.UnionWith(Input.pressed);
             Input.pressed.Clear();
-            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-            foreach (GameObject go in objects)
-            {
-                foreach (Component component in go.components)
-                {
-                    if (component is MonoBehaviour behaviour)
-                    {
-                        behaviours.Add(behaviour);
-                    }
-                }
-            }
-            foreach (MonoBehaviour behaviour in behaviours)
-            {
-                if (Live(behaviour) && !behaviour.awoken)
-                {
-                    behaviour.awoken = true;
-                    Call(behaviour, "Awake");
-                }
-            }
+            Awaken();
+            List<MonoBehaviour> behaviours = Behaviours();
             foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (Live(behaviour) && behaviour.awoken && !behaviour.started)
@@ -420,6 +403,29 @@ namespace UnityEngine
                     }
                 }
                 buildScene();
+                Awaken();
+            }
+        }
+
+        private static List<MonoBehaviour> Behaviours()
+        {
+            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+            foreach (GameObject go in objects)
+            {
+                behaviours.AddRange(go.components.OfType<MonoBehaviour>());
+            }
+            return behaviours;
+        }
+
+        private static void Awaken()
+        {
+            foreach (MonoBehaviour behaviour in Behaviours())
+            {
+                if (Live(behaviour) && !behaviour.awoken)
+                {
+                    behaviour.awoken = true;
+                    Call(behaviour, "Awake");
+                }
             }
         }
 

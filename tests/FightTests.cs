@@ -4,27 +4,11 @@ using Xunit;
 
 public class FightTests : Play
 {
-    private static Player Player
-    {
-        get { return Collector.playerComponent; }
-    }
-
     private void StartWithoutBeat()
     {
         Start();
         Collector.GameplayComponent.intervalOfBeat = 1000;
         Enter("wait 1");
-    }
-
-    private static Enemies Coming(int side, int moves)
-    {
-        Enemies enemy = Collector.GameplayComponent.enemies.First(e => !e.characterController.gameObject.activeSelf);
-        enemy.Wakeup(new Vector3(side * 5, 0, 0), -side);
-        for (int i = 0; i < moves; i++)
-        {
-            enemy.Move();
-        }
-        return enemy;
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,22 @@ public abstract class Play
         {
             return (GameData)new XmlSerializer(typeof(GameData)).Deserialize(stream);
         }
+    }
+
+    protected static Player Player
+    {
+        get { return Collector.playerComponent; }
+    }
+
+    protected static Enemies Coming(int side, int moves)
+    {
+        Enemies enemy = Collector.GameplayComponent.enemies.First(e => !e.characterController.gameObject.activeSelf);
+        enemy.Wakeup(new Vector3(side * 5, 0, 0), -side);
+        for (int i = 0; i < moves; i++)
+        {
+            enemy.Move();
+        }
+        return enemy;
     }
 
     protected static T Find<T>(string name) where T : Component
