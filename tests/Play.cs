@@ -7,9 +7,17 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Play
+public abstract class Play : IDisposable
 {
     protected readonly string folder = Path.Combine(Path.GetTempPath(), "kungfu-tests", Guid.NewGuid().ToString());
+
+    public void Dispose()
+    {
+        if (Directory.Exists(folder))
+        {
+            Directory.Delete(folder, true);
+        }
+    }
 
     protected void Start(int coins = 0)
     {
