@@ -68,5 +68,9 @@ public class StoreTests : Play
         Start();
         Assert.Equal(60, Collector.GameComponent.gameData.coins);
         Assert.True(Find<WeaponStoreKit>("Kit2").isPurchased);
+
+        File.WriteAllText(Path.Combine(folder, "gamedata.xml"), "<GameData><coins>10");
+        Start();
+        Assert.Equal(60, Collector.GameComponent.gameData.coins);
     }
 }

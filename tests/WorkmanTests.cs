@@ -22,6 +22,9 @@ public class WorkmanTests
         Vector2 bounced = Workman.BouncingVector2D(new Vector2(1, -1), new Vector2(0, 1));
         Assert.Equal(1f, bounced.x);
         Assert.Equal(1f, bounced.y);
+        bounced = Workman.BouncingVector2D(new Vector2(1, 0), new Vector2(-0.6f, 0.8f));
+        Assert.Equal(0.28f, bounced.x, 3);
+        Assert.Equal(0.96f, bounced.y, 3);
     }
 
     [Fact]

@@ -74,9 +74,16 @@ public class Game : MonoBehaviour
             return null;
         }
 
-        using (FileStream stream = File.OpenRead(path))
+        try
         {
-            return (GameData)new XmlSerializer(typeof(GameData)).Deserialize(stream);
+            using (FileStream stream = File.OpenRead(path))
+            {
+                return (GameData)new XmlSerializer(typeof(GameData)).Deserialize(stream);
+            }
+        }
+        catch (InvalidOperationException)
+        {
+            return null;
         }
     }
 

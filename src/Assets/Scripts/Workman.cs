@@ -40,8 +40,9 @@ public class Workman
 
     public static Vector2 BouncingVector2D(Vector2 _vectorOfImpact, Vector2 _normalOfSurface)
     {
-        float x = (_vectorOfImpact.x - 2 * (_vectorOfImpact.x * _normalOfSurface.x) * _normalOfSurface.x);
-        float y = (_vectorOfImpact.y - 2 * (_vectorOfImpact.y * _normalOfSurface.y) * _normalOfSurface.y);
+        float dot = _vectorOfImpact.x * _normalOfSurface.x + _vectorOfImpact.y * _normalOfSurface.y;
+        float x = (_vectorOfImpact.x - 2 * dot * _normalOfSurface.x);
+        float y = (_vectorOfImpact.y - 2 * dot * _normalOfSurface.y);
         return new Vector2(x, y);
     }
 
