@@ -44,7 +44,7 @@ public class Enemies {
 	public string[] animation_falldowns = {"falldown_0", "falldown_1", "falldown_2", "falldown_3"};
 	
 	public Enemies(GameObject animatedSpriteOfCurrentEnemy) {
-		state = Enemies.State.Sleep; 
+		state = State.Sleep; 
 		positionOfSleep = new Vector3(Random.Range(-4f, 4f), 3f, 0f);
 		positionOfTarget = position;
 		position = positionOfSleep;
@@ -80,12 +80,11 @@ public class Enemies {
 	public void CreateAnimatedMesh() {
 		if(null==animatedMeshObject) return;
 		
-		GameObject animatedClone = MonoBehaviour.Instantiate(animatedMeshObject, position, Quaternion.identity) as GameObject;
+		GameObject animatedClone = MonoBehaviour.Instantiate(animatedMeshObject, position, Quaternion.identity);
 
 		animatedMeshComponent = animatedClone.GetComponent<Animation>();
 		initialScaleOfMesh = animatedMeshComponent.transform.lossyScale;
-		Transform animateCloneTransform = animatedClone.transform.Find("Player002/enemy_Shadow"); 
-		animatedShadowObject = animateCloneTransform.gameObject;
+		animatedShadowObject = animatedClone.transform.Find("Player002/enemy_Shadow").gameObject;
 		characterController = animatedClone.GetComponent<EnemyCharacterController>();
 		
 		animatedMeshComponent.gameObject.SetActive(false);
@@ -182,11 +181,11 @@ public class Enemies {
 		
 		if(Random.Range(0,3)==0) {
 			state = State.Fallground;
-			velocityOfFalling = new Vector3(-(float)direction*Random.Range(7,11), 0f, 0f);
+			velocityOfFalling = new Vector3(-direction*Random.Range(7,11), 0f, 0f);
 			animatedMeshComponent.Play(animation_fallgrounds[Random.Range(0,animation_fallgrounds.Length)]);
 		} else {
 			state = State.Falldown;
-			velocityOfFalling = new Vector3(-(float)direction*4, 4f, -2f);
+			velocityOfFalling = new Vector3(-direction*4, 4f, -2f);
 			animatedMeshComponent.Play(animation_falldowns[Random.Range(0,animation_falldowns.Length)]);
 
 			animatedShadowObject.SetActive(false);

@@ -49,8 +49,7 @@ public class MyAdsManager : MonoBehaviour
         Debug.Log("####################HideAds, adsType: " + adsType);
         using (AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            int type = (int)adsType;
-            ajc.CallStatic("hideAds", new object[] { type });
+            ajc.CallStatic("hideAds", new object[] { (int)adsType });
         }
     }
 
@@ -60,8 +59,7 @@ public class MyAdsManager : MonoBehaviour
         {
             using (AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                int type = (int)adsType;
-                return ajc.CallStatic<bool>("isAdsAvailable", new object[] { type });
+                return ajc.CallStatic<bool>("isAdsAvailable", new object[] { (int)adsType });
             }
         }
         catch (System.Exception)
@@ -76,8 +74,7 @@ public class MyAdsManager : MonoBehaviour
         {
             using (AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                int type = (int)adsType;
-                return ajc.CallStatic<bool>("requestAds", new object[] { type });
+                return ajc.CallStatic<bool>("requestAds", new object[] { (int)adsType });
             }
         }
         catch (System.Exception)

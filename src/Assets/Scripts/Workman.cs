@@ -33,9 +33,7 @@ public class Workman
 
     public static float Aiming(float deltaX, float deltaY)
     {
-        float result;
-        result = -Mathf.Atan2(deltaX, deltaY) * Mathf.Rad2Deg;
-        return result;
+        return -Mathf.Atan2(deltaX, deltaY) * Mathf.Rad2Deg;
     }
 
     public static Vector2 BouncingVector2D(Vector2 _vectorOfImpact, Vector2 _normalOfSurface)
